@@ -51,7 +51,7 @@ public static class Scene
         var zoom = mainCamera.AddComponent<ZoomCamera>();
         (zoom.Checkpoint1, zoom.Checkpoint2, zoom.Checkpoint3) = (trees[0], trees[1], trees[2]);
         (zoom.target, zoom.fiammella, zoom.Bonfire) = (trees[0], fiammella, bonfire);
-        mainCamera.AddComponent<CameraShake>().shakeDuration = 1;
+        mainCamera.AddComponent<CameraShake>();
         mainCamera.AddComponent<CameraMenuAnimation>().fiammellaContainer = container;
         foreach (var clip in new[] { "PlaneCrash", "home runners_soundtrack COMPLETA", "home runners_gameover" })
         {

@@ -75,9 +75,9 @@ public class GameController : MonoBehaviour
                 gate1.SetActive(false);
                 gate2.SetActive(false);
                 gate3.SetActive(false);
-                // Enabling the shake triggers it only if shakeDuration is above zero; otherwise it
-                // switches itself off again.
+                // Enabling the shake captures its rest position; ActiveShake gives it one second.
                 camShake.enabled = true;
+                camShake.ActiveShake();
                 break;
 
             default:

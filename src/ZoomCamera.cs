@@ -54,9 +54,9 @@ public class ZoomCamera : MonoBehaviour
         {
             // Following is turned off so it does not fight the move toward the bonfire.
             GetComponent<ControlCamera>().enabled = false;
-            // Interpolates from the stored start with a small t, so each frame lands 0.2·deltaTime
-            // of the way, about 0.3% at 60 fps.
-            transform.position = Vector3.Lerp(Bonfire.GetComponent<onBonfireEnter>().startPos, Bonfire.transform.position, 0.2f * Time.deltaTime);
+            // Each frame closes 0.2·deltaTime of the remaining gap to the bonfire, keeping the
+            // camera's own z.
+            transform.position = Vector3.Lerp(transform.position, new Vector3(Bonfire.transform.position.x, Bonfire.transform.position.y, transform.position.z), 0.2f * Time.deltaTime);
 
             // scrollOut goes 0.01, -0.09, -0.19 and so on, so targetOrtho grows faster each frame
             // until clamped at 20.

@@ -24,8 +24,7 @@ public class onBonfireEnter : MonoBehaviour
         bonfire.SetActive(false);
         animationGO.SetActive(true);
         fiammella.SetActive(false);
-        // Stored before zooming; ZoomCamera reads startPos as the fixed start of its lerp toward
-        // the bonfire.
+        // The camera's position when the ending starts, stored before zooming.
         startPos = Camera.main.transform.position;
         Camera.main.GetComponent<ZoomCamera>().enabled = true;
         Camera.main.GetComponent<ZoomCamera>().ZoomOut = true;

@@ -272,6 +272,8 @@ public class JobTests
         Engine.Step(400);
         Assert.False(camera.GetComponent<ControlCamera>().enabled);
         Assert.Equal(20f, camera.orthographicSize, 3);
+        Assert.True(camera.transform.position.x > 89);
+        Assert.Equal(-10f, camera.transform.position.z, 3);
     }
 
     [Fact]
