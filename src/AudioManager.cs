@@ -3,7 +3,7 @@ using UnityEngine;
 public class AudioManager : MonoBehaviour
 {
     public GameObject Camera;
-    AudioSource[] audioClips;
+    AudioSource[] audioSources;
 
     AudioSource planeCrashing;
     AudioSource soundtrack;
@@ -12,14 +12,14 @@ public class AudioManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        audioClips = Camera.GetComponents<AudioSource>();
+        audioSources = Camera.GetComponents<AudioSource>();
 
-        foreach (var i in audioClips)
+        foreach (var source in audioSources)
         {
             // Sources are matched by clip name, so renaming either clip in the editor leaves its
             // field unassigned and later Play calls fail.
-            if (i.clip.name == "PlaneCrash") planeCrashing = i;
-            else if (i.clip.name == "home runners_soundtrack COMPLETA") soundtrack = i;
+            if (source.clip.name == "PlaneCrash") planeCrashing = source;
+            else if (source.clip.name == "home runners_soundtrack COMPLETA") soundtrack = source;
         }
     }
 

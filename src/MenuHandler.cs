@@ -8,7 +8,7 @@ public class MenuHandler : MonoBehaviour
     public GameObject Volume;
     public GameObject Quit;
 
-    AudioSource[] audioClips;
+    AudioSource[] audioSources;
     public AudioSource planeCrashing;
     public AudioSource soundtrack;
     public AudioSource gameOver;
@@ -16,15 +16,15 @@ public class MenuHandler : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        audioClips = Camera.GetComponents<AudioSource>();
+        audioSources = Camera.GetComponents<AudioSource>();
 
         // Same clip-name lookup as AudioManager, plus the game-over clip; a source whose clip is
         // renamed keeps its inspector value instead.
-        foreach (var i in audioClips)
+        foreach (var source in audioSources)
         {
-            if (i.clip.name == "PlaneCrash") planeCrashing = i;
-            else if (i.clip.name == "home runners_soundtrack COMPLETA") soundtrack = i;
-            else if (i.clip.name == "home runners_gameover") gameOver = i;
+            if (source.clip.name == "PlaneCrash") planeCrashing = source;
+            else if (source.clip.name == "home runners_soundtrack COMPLETA") soundtrack = source;
+            else if (source.clip.name == "home runners_gameover") gameOver = source;
         }
     }
 
